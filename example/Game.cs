@@ -74,8 +74,11 @@ public static class Game {
 
 	static void Look() {
 		Console.WriteLine("level " + Application.loadedLevel);
-		foreach (VehicleScript car in UnityEngine.Object.FindObjectsOfType<VehicleScript>())
+		foreach (VehicleScript car in UnityEngine.Object.FindObjectsOfType<VehicleScript>()) {
 			Console.WriteLine("  car " + car.gameObject.name + " at " + car.transform.position);
+			foreach (BoxCollider box in UnityEngine.Object.FindObjectsOfType<BoxCollider>().Where(b => b.transform.parent == null && b.gameObject != car.gameObject && Math.Abs(b.transform.position.z - car.transform.position.z - 13) < 16))
+				Console.WriteLine("  ahead " + box.gameObject.name + " at " + box.transform.position);
+		}
 		foreach (GUIText text in UnityEngine.Object.FindObjectsOfType<GUIText>().Where(t => t.enabled))
 			Console.WriteLine("  text " + text.gameObject.name + ": " + text.text);
 		foreach (GUITexture texture in UnityEngine.Object.FindObjectsOfType<GUITexture>().Where(t => t.enabled))
