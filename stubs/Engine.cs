@@ -73,13 +73,18 @@ namespace UnityEngine {
 				Load(pending);
 		}
 
+		// Only enabled behaviours of active objects get messages; this is asked again as each is called, since a call may change it.
+		static bool Listens(Behaviour b) {
+			return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy;
+		}
+
 		static IEnumerable<Behaviour> Live(bool started) {
-			return components.OfType<MonoBehaviour>().Where(b => !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && (b.started || !started));
+			return components.OfType<MonoBehaviour>().Where(b => Listens(b) && (b.started || !started));
 		}
 
 		static void Broadcast(string message) {
 			foreach (Behaviour b in Live(true).ToList())
-				if (!b.destroyed && b.enabled && b.gameObject.activeInHierarchy)
+				if (Listens(b))
 					Send(b, message);
 		}
 
@@ -107,7 +112,7 @@ namespace UnityEngine {
 
 		static void SendAll(GameObject g, string message, object arg) {
 			foreach (Behaviour b in g.components.OfType<MonoBehaviour>().ToList())
-				if (b.enabled && g.activeInHierarchy)
+				if (Listens(b))
 					Send(b, message, arg);
 		}
 
