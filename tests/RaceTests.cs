@@ -118,9 +118,16 @@ public class RaceTests : Play {
 		int health = GameData.obj.phealth;
 		ObstacleScript obstacle = Find<ObstacleScript>("Obstacle0");
 		obstacle.transform.position = Car.transform.position + new Vector3(0, 0, 2.5f);
-		Run("wait 0.3");
+		while (!Find<AudioSource>("CarLightHit").isPlaying)
+			Run("wait 0.02");
 		Assert.Equal(6, (int)GameData.obj.carspeed);
-		Assert.InRange(health - 6 * 20 - GameData.obj.phealth, 0, 1);
+		Assert.InRange(health - (int)(GameData.obj.carspeed * 20) - GameData.obj.phealth, 0, 1);
+
+		// A scrape along the side is a fraction of a hit, and still costs health.
+		health = GameData.obj.phealth;
+		Find<ObstacleScript>("Obstacle1").transform.position = Car.transform.position + new Vector3(1, 0, -0.1f);
+		Run("wait 0.02");
+		Assert.InRange(health - GameData.obj.phealth, 10, 19);
 
 		float ahead = obstacle.transform.position.z + 330;
 		Drive(2.5f);
@@ -195,6 +202,7 @@ public class RaceTests : Play {
 		Assert.Equal(score, GameData.obj.gamemax);
 		Run("tap Menu");
 		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(new[] { GameData.obj.maxhealth, GameData.obj.maxammo }, new[] { GameData.obj.phealth, GameData.obj.pammo });
 		Game.Start(folder);
 		Assert.Equal(score, GameData.obj.gamemax);
 		Assert.True(GameData.obj.gcash > total);

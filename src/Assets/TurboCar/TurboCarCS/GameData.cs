@@ -49,10 +49,10 @@ public class GameData : MonoBehaviour {
 			Debug.Log("Destroyed Now");
 		}
 
-		phealth = maxhealth;
-		pammo = maxammo;
-		isPause = false;
-		GameOver = false;
+		obj.phealth = obj.maxhealth;
+		obj.pammo = obj.maxammo;
+		obj.isPause = false;
+		obj.GameOver = false;
 		sound=true;
 		music=true;
 		

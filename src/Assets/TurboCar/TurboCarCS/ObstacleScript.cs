@@ -44,6 +44,6 @@ public class ObstacleScript : MonoBehaviour {
 		
 		float amount=(float)(((velocity/mcnt)*(cost/mcnt))/90.0f);
 
-		GameData.obj.phealth-=(int)amount*20;
+		GameData.obj.phealth-=(int)(amount*20);
 	}
 }
