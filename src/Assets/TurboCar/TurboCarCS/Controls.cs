@@ -16,8 +16,8 @@ public class Controls : MonoBehaviour {
 	public GameObject platform2;
 	
 	public GameObject mcamera;
-	float mx = -15;
-	float hmx = 5.0f;
+	float zombieMark = -15;
+	float pickupMark = 5.0f;
 	
 	float[] rows={-2.2f,-0.8f,0.8f,2.2f};
 	float objmass;
@@ -33,12 +33,12 @@ public class Controls : MonoBehaviour {
 	public GUIText AmmoCount;
 	public GUIText Score;
 	
-	int fg=0;
+	int ammoTurn=0;
 	
 	int[] healthArray={100,80,90,120,150};
 	int[] ammoArray={20,30,25,25,40};
 	
-	float hdec=0;
+	float wearMark=0;
 	
 	// Use this for initialization
 	void Start () {
@@ -67,58 +67,58 @@ public class Controls : MonoBehaviour {
 			return; 
 		} 
 
-		int val=(int)((((transform.position.z + 7.44f)*2.5f)));
+		int val=(int)((transform.position.z + 7.44f)*2.5f);
 		
 		GameData.obj.gscore=val;
 		Score.text=val.ToString();
 		
-		if(hdec<transform.position.z)
+		if(wearMark<transform.position.z)
 		{
 			GameData.obj.phealth-=1;
-			hdec+=5.0f;	
+			wearMark+=5.0f;	
 		}
 		
-		if(hmx<transform.position.z){
-			if(hmx%30==0.0f)
-				hmx+=5.0f;
-			fg=1-fg;
+		if(pickupMark<transform.position.z){
+			if(pickupMark%30==0.0f)
+				pickupMark+=5.0f;
+			ammoTurn=1-ammoTurn;
 			Vector3 pos;
-			pos.x = rows[Random.Range(0,4)];
+			pos.x = rows[Random.Range(0,rows.Length)];
 			pos.y = 0.8f;
-			pos.z = hmx+30; 
+			pos.z = pickupMark+30; 
 			Instantiate(health,pos,Quaternion.identity);  
 			int rnd = Random.Range(40,50);
-			if((hmx+rnd)%30==0.0f)
+			if((pickupMark+rnd)%30==0.0f)
 				rnd+=5;
 			
-			pos.z=hmx+rnd;
-			pos.x = rows[Random.Range(0,4)];
-			if(fg==1){		
+			pos.z=pickupMark+rnd;
+			pos.x = rows[Random.Range(0,rows.Length)];
+			if(ammoTurn==1){		
 				Instantiate(ammo,pos,Quaternion.identity);  
 			}
-			hmx+=75.0f;  
+			pickupMark+=75.0f;  
 		}
 		
-		if(mx+15<transform.position.z){
-			if(mx%30==0.0f)
-				mx+=5.0f;
+		if(zombieMark+15<transform.position.z){
+			if(zombieMark%30==0.0f)
+				zombieMark+=5.0f;
 			Vector3 pos;
-			pos.x = rows[Random.Range(0,4)];
+			pos.x = rows[Random.Range(0,rows.Length)];
 			pos.y = 0.5f;
-			pos.z = mx+30; 
+			pos.z = zombieMark+30; 
 			Quaternion rot = Quaternion.identity;
 			rot.eulerAngles = new Vector3(0,180,0);
 			GameObject go = zombies[Random.Range(0,zombies.Length)];
 			Instantiate(go,pos,rot);
-			mx+=5.0f;
+			zombieMark+=5.0f;
 		}
 		
 		
 
 		Vector3 localVelocity = transform.InverseTransformDirection(car.rigidbody.velocity);
 		float velz = localVelocity.z;
-		float vol = Mathf.Abs(velz)*0.1f;
-		AcceleratorSound.audio.pitch=Mathf.Clamp(vol,0.5f,2.0f);
+		float pitch = Mathf.Abs(velz)*0.1f;
+		AcceleratorSound.audio.pitch=Mathf.Clamp(pitch,0.5f,2.0f);
 		
 		AmmoCount.text=GameData.obj.pammo.ToString();
 		
@@ -180,11 +180,11 @@ public class Controls : MonoBehaviour {
 			platform2.transform.position=pvec;
 		}
 		
-		Vector3 temp=mcamera.transform.position;
-		temp.x=0.75f*transform.position.x;
-		temp.z=transform.position.z-2.56f;
+		Vector3 camPos=mcamera.transform.position;
+		camPos.x=0.75f*transform.position.x;
+		camPos.z=transform.position.z-2.56f;
 		
-		mcamera.transform.position=temp;
+		mcamera.transform.position=camPos;
 		
 	}
 	
