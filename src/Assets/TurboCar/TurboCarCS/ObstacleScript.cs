@@ -8,20 +8,20 @@ public class ObstacleScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		hitsound = GameObject.Find("CarLightHit");
-		Vector3 temp=transform.position;
-		temp.x = Random.Range(-2.0f,2.0f);
-		transform.position=temp;
+		Vector3 pos=transform.position;
+		pos.x = Random.Range(-2.0f,2.0f);
+		transform.position=pos;
 	}
 	
 	void LateUpdate () {
-		Vector3 temp=transform.position;
+		Vector3 pos=transform.position;
 		
 		if(car.transform.position.z - 10 > transform.position.z){
-			temp.z+=33*10 ;
-			temp.x = Random.Range(-2.0f,2.0f);
+			pos.z+=33*10 ;
+			pos.x = Random.Range(-2.0f,2.0f);
 		}
 		
-		transform.position=temp;
+		transform.position=pos;
 	}
 	
 	void OnCollisionEnter(Collision collision) {	
@@ -31,18 +31,18 @@ public class ObstacleScript : MonoBehaviour {
 		
 		hitsound.audio.Play();
 		
-		float mcnt=0.0f;
+		float contactCount=0.0f;
 		float cost=0.0f;
 		float velocity=0.0f;
 		
         foreach (ContactPoint contact in collision.contacts) {
-			mcnt++;
-			float cval = Vector3.Angle(contact.normal , transform.forward);
-			cost+=(((cval-transform.rotation.y+90)%91.0f));
+			contactCount++;
+			float angle = Vector3.Angle(contact.normal , transform.forward);
+			cost+=(angle-transform.rotation.y+90)%91.0f;
 			velocity+=collision.relativeVelocity.magnitude;
 		}
 		
-		float amount=(float)(((velocity/mcnt)*(cost/mcnt))/90.0f);
+		float amount=(velocity/contactCount)*(cost/contactCount)/90.0f;
 
 		GameData.obj.phealth-=(int)(amount*20);
 	}
