@@ -11,17 +11,17 @@ public class HealthBarScript : MonoBehaviour {
 	public float mheight;
 	void Start () {
 		
-		float temp=0.20618556f*Screen.width;
-		float htemp=0.06142506f*Screen.height;
+		float width=0.20618556f*Screen.width;
+		float height=0.06142506f*Screen.height;
 		
 		dx=0.0028636884f*Screen.width;
 		dy=0.005159705f*Screen.height;
 		
-		frame.pixelInset=new Rect(0,0,temp,htemp);
-		healthbar.pixelInset=new Rect(dx,dy,temp-2*dx,htemp-2*dy);
+		frame.pixelInset=new Rect(0,0,width,height);
+		healthbar.pixelInset=new Rect(dx,dy,width-2*dx,height-2*dy);
 
-		mheight	= htemp-2*dy;
-		mwidth = temp-2*dx;
+		mheight	= height-2*dy;
+		mwidth = width-2*dx;
 	}
 	
 	void LateUpdate () {

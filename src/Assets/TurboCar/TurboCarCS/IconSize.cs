@@ -12,14 +12,14 @@ public class IconSize : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		float temp=Screen.width*0.114f;
+		float size=Screen.width*0.114f;
 		
 		shell.pixelInset=new Rect(0,0,0.045819014f*Screen.width, 0.045819014f*Screen.width);
 		healthmark.pixelInset=new Rect(0,0,0.045819014f*Screen.width, 0.045819014f*Screen.width);
 	
-		horn.pixelInset=new Rect(0,0,temp*1.2f,temp*0.65f);
-		lgunshot.pixelInset=new Rect(0,0,temp*0.75f,temp*0.75f);
-		rgunshot.pixelInset=new Rect(0,0,temp*0.75f,temp*0.75f);
+		horn.pixelInset=new Rect(0,0,size*1.2f,size*0.65f);
+		lgunshot.pixelInset=new Rect(0,0,size*0.75f,size*0.75f);
+		rgunshot.pixelInset=new Rect(0,0,size*0.75f,size*0.75f);
 		pauseButton.pixelInset=new Rect(0,0,Screen.width*0.038f,Screen.width*0.038f);
 	}
 }
