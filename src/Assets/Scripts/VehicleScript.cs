@@ -70,19 +70,17 @@ public class VehicleScript : MonoBehaviour {
 		transform.position = pos;
 	}
 	public void shootLeft() {
-		var ypos = leftGun.transform.position;
-		ypos.z = ypos.z + 1.2f;
-		ypos.x = ypos.x + 0.05f;
-		GameObject tmpObj;
-		tmpObj = Instantiate(bullet, ypos, Quaternion.identity) as GameObject;
-		tmpObj.rigidbody.velocity = new Vector3 (0,0,60);
+		var pos = leftGun.transform.position;
+		pos.z = pos.z + 1.2f;
+		pos.x = pos.x + 0.05f;
+		GameObject shot = Instantiate(bullet, pos, Quaternion.identity) as GameObject;
+		shot.rigidbody.velocity = new Vector3 (0,0,60);
 	}
 	public void shootRight() {
-		var ypos = rightGun.transform.position;
-		ypos.z = ypos.z + 1.2f;
-		ypos.x = ypos.x + 0.05f;
-		GameObject tmpObj;
-		tmpObj = Instantiate(bullet, ypos, Quaternion.identity) as GameObject;
-		tmpObj.rigidbody.velocity = new Vector3 (0,0,60);
+		var pos = rightGun.transform.position;
+		pos.z = pos.z + 1.2f;
+		pos.x = pos.x + 0.05f;
+		GameObject shot = Instantiate(bullet, pos, Quaternion.identity) as GameObject;
+		shot.rigidbody.velocity = new Vector3 (0,0,60);
 	}
 }

@@ -23,7 +23,7 @@ public class VehicleSelection : MonoBehaviour {
 		//Arrow buttons
 		var arrowSize = 0.057273768f * Screen.width;
 		topCash.pixelInset = new Rect (0,0,0.6f * arrowSize,0.6f * arrowSize);
-		gameMoney.fontSize = (int) (15 * Screen.width / 873);
+		gameMoney.fontSize = 15 * Screen.width / 873;
 		gameMoney.text = GameData.obj.gcash.ToString();
 		next.pixelInset = new Rect (  0f, 0f, arrowSize, arrowSize);
 		prev.pixelInset = new Rect (  0f, 0f, arrowSize, arrowSize);
@@ -36,14 +36,14 @@ public class VehicleSelection : MonoBehaviour {
 		select.guiTexture.pixelInset = new Rect ( 0, 0, selectx, selecty);
 		
 		//Amount
-		amount.fontSize = (int) (30 * Screen.width / 873);
+		amount.fontSize = 30 * Screen.width / 873;
 		
 		//Card Description
-		cardesc.fontSize = (int) (35 * Screen.width / 873);
+		cardesc.fontSize = 35 * Screen.width / 873;
 		
 		//Specification
-		foreach (var obj in specs)
-			obj.pixelInset = new Rect (0, 0, 0.22909507f * Screen.width, 0.35211268f * Screen.height);
+		foreach (var spec in specs)
+			spec.pixelInset = new Rect (0, 0, 0.22909507f * Screen.width, 0.35211268f * Screen.height);
 		
 	}
 		
