@@ -19,14 +19,14 @@ public class SpeedOMeterScript : MonoBehaviour {
 	void OnGUI () { //draw on-screen elements
 		if(GameData.obj.isPause)
 			return;
-			GUI.DrawTexture(new Rect((dialPos.x),(dialPos.y),Screen.width*0.42f, Screen.height*0.71f), dialTex);
+			GUI.DrawTexture(new Rect(dialPos.x,dialPos.y,Screen.width*0.42f, Screen.height*0.71f), dialTex);
 			Vector2 pivot = new Vector2(dialPos.x + Screen.width*0.21f, dialPos.y + Screen.height*0.355f);
 			Matrix4x4 matrix = GUI.matrix;
 			float currentSpeed = GameData.obj.carspeed;
 			float speedFactor =  currentSpeed / topSpeed;
 			float rotationAngle = Mathf.Lerp(stopAngle, topSpeedAngle, speedFactor);
 			GUIUtility.RotateAroundPivot(rotationAngle, pivot);	
-			GUI.DrawTexture(new Rect ( (pivot.x), (pivot.y - Screen.height* 0.012f),Screen.width * 0.085f, Screen.height* 0.024f), needleTex);
+			GUI.DrawTexture(new Rect ( pivot.x, pivot.y - Screen.height* 0.012f,Screen.width * 0.085f, Screen.height* 0.024f), needleTex);
 			GUI.matrix = matrix;
 	}
 }

@@ -28,12 +28,10 @@ public class MusicAndSound : MonoBehaviour {
 		}
 		
 		if(GameData.obj.music==false){
-			GameData.obj.music=false;
 			bgsound.audio.volume=0;
 			musicIcon.texture=musicOff;
 		}
 		else{
-			GameData.obj.music=true;
 			bgsound.audio.volume=0.31f;
 			musicIcon.texture=musicOn;
 		}
