@@ -118,7 +118,7 @@ public class RaceTests : Play {
 		int health = GameData.obj.phealth;
 		ObstacleScript obstacle = Find<ObstacleScript>("Obstacle0");
 		obstacle.transform.position = Car.transform.position + new Vector3(0, 0, 2.5f);
-		while (!Find<AudioSource>("CarLightHit").isPlaying)
+		for (int frame = 0; frame < 50 && !Find<AudioSource>("CarLightHit").isPlaying; frame++)
 			Run("wait 0.02");
 		Assert.Equal(6, (int)GameData.obj.carspeed);
 		Assert.InRange(health - (int)(GameData.obj.carspeed * 20) - GameData.obj.phealth, 0, 1);
